@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// The button holds its target active only while something stays in its trigger.
+/// </summary>
+public class FloorButton : MonoBehaviour
+{
+    public GameObject ButtonTop;
+    public GameObject ButtonTarget;
+
+    private Vector3 RaisedPosition;
+
+    private bool Pressed;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // RaisedPosition is stored here.
+        RaisedPosition = ButtonTop.transform.position;
+        Pressed = false;
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        // The Pressed flag stops a second collider entering from repeating the press. Any single
+        // exit releases the button, even if other colliders are still inside.
+        if (Pressed == false)
+        {
+            ButtonTop.SetActive(false);
+            Pressed = true;
+
+            ButtonTarget.SetActive(true);
+        }
+    }
+    void OnTriggerExit2D(Collider2D other)
+    {
+        if (Pressed == true)
+        {
+            //Move the button back to normal
+            ButtonTop.SetActive(true);
+            Pressed = false;
+            ButtonTarget.SetActive(false);
+        }
+    }
+}
