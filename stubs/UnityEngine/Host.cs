@@ -35,6 +35,7 @@ namespace UnityEngine {
 			Input.axes.Clear();
 			Input.down.Clear();
 			Input.up.Clear();
+			Input.mouseDown = false;
 			SceneManager.active = new Scene { name = name };
 		}
 
