@@ -30,20 +30,21 @@ namespace UnityEngine {
 
 		/// <summary>Empties the scene and the input, and makes the named scene the active one.</summary>
 		public static void NewScene(string name) {
-			Unload();
+			Unload(name);
 			destroyQueue.Clear();
 			Input.axes.Clear();
 			Input.down.Clear();
 			Input.up.Clear();
 			Input.mouseDown = false;
-			SceneManager.active = new Scene { name = name };
 		}
 
-		private static void Unload() {
+		/// <summary>Destroys every scene object and makes the named scene the active one.</summary>
+		private static void Unload(string sceneName) {
 			foreach (GameObject g in objects.ToArray()) Remove(g);
 			objects.Clear();
 			Physics2D.Clear();
 			pointed = lastPointed = null;
+			SceneManager.active = new Scene { name = sceneName };
 		}
 
 		public static void Axis(string name, float value) => Input.axes[name] = value;
@@ -98,10 +99,8 @@ namespace UnityEngine {
 			Input.mouseDown = false;
 			Time.time += Time.deltaTime;
 			if (SceneManager.pending != null) {
-				var scene = new Scene { name = SceneManager.pending };
+				Unload(SceneManager.pending);
 				SceneManager.pending = null;
-				Unload();
-				SceneManager.active = scene;
 				SceneManager.Loaded();
 			}
 		}
