@@ -28,8 +28,9 @@ public static class Room {
 		ground.GetComponent<BoxCollider2D>().size = new Vector2(40, 1);
 
 		GameObject panel = Make("TutorialPanel", 0, 4, typeof(OnClickTutorial), typeof(dragObject));
-		panel.GetComponent<OnClickTutorial>().message = Make("TutorialText", 0, 4, typeof(Text)).GetComponent<Text>();
-		panel.GetComponent<OnClickTutorial>().message.transform.parent = panel.transform;
+		Text message = Make("TutorialText", 0, 4, typeof(Text)).GetComponent<Text>();
+		message.transform.parent = panel.transform;
+		panel.GetComponent<OnClickTutorial>().message = message;
 
 		signScript sign = Make("Sign", -3, 0, typeof(BoxCollider2D), typeof(signScript)).GetComponent<signScript>();
 		sign.popUpWindow = popUp;
