@@ -41,7 +41,7 @@ public class EnemyController : MonoBehaviour
 			// GetKeyDown is true only on the press frame, so F must come as contact begins.
 			if (Input.GetKeyDown(KeyCode.F))
 			{
-				Destroy(this);
+				Destroy(this.gameObject);
 			}
 		}
 	}

@@ -296,7 +296,7 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void EnemyIsDisarmedOnlyByFAsThePlayerTouchesIt() {
+	public void EnemyIsDestroyedOnlyByFAsThePlayerTouchesIt() {
 		Host.NewScene("Test");
 		GameObject orc = Orc();
 		GameObject player = Room.Make("Player", 17, 0, typeof(Rigidbody2D), typeof(BoxCollider2D));
@@ -304,14 +304,13 @@ public class PlayTests {
 		Host.Frame();
 		player.transform.position = new Vector3(19.5f, 0, 0);
 		Host.Frame();
-		Assert.NotNull(orc.GetComponent<EnemyController>());
+		Assert.True(orc != null);
 		player.transform.position = new Vector3(17, 0, 0);
 		Host.Frame();
 		player.transform.position = new Vector3(19.5f, 0, 0);
 		Host.Key(KeyCode.F);
 		Host.Frame();
-		Assert.Null(orc.GetComponent<EnemyController>());
-		Assert.True(orc != null);
+		Assert.True(orc == null);
 	}
 
 	[Fact]
