@@ -14,8 +14,6 @@ public class Solver : MonoBehaviour
         arrows = GameObject.FindGameObjectsWithTag("Arrow");
         arrow = GameObject.FindGameObjectWithTag("Arrow");
         enemy = GameObject.FindGameObjectWithTag("Enemy");
-        // speed is copied once here and never refreshed, so the check in Update only sees the
-        // value read at start.
         speed = arrow.GetComponent<MoveArrow>().speed; // setting the speed reference to the projectiles speed
     }
 
@@ -24,6 +22,7 @@ public class Solver : MonoBehaviour
     {
         try
         {
+            if (arrow != null) speed = arrow.GetComponent<MoveArrow>().speed; // the arrow's speed now, as the player may change it
             if (arrow != null && speed == 0) // when the speed is 0 and there are no projectiles
             {
                 Debug.Log("Before: " + enemy.GetComponent<Animator>().GetBool("die"));

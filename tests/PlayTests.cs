@@ -283,12 +283,15 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void SolverKillsTheOrcWhenTheArrowStartsStill() {
+	public void SolverKillsTheOrcWhenTheArrowIsStopped() {
 		Host.NewScene("Test");
 		Room.Make("Solver", 0, 5, typeof(Solver));
 		GameObject orc = Orc();
 		GameObject arrow = Room.Make("Arrow", 0, 0, typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(MoveArrow));
 		arrow.tag = "Arrow";
+		Host.Frames(2);
+		Assert.True(orc != null);
+		arrow.GetComponent<MoveArrow>().speed = 0;
 		Host.Frame();
 		Assert.True(orc == null);
 		Assert.True(arrow == null);
