@@ -12,6 +12,8 @@ public class FloorButton : MonoBehaviour
 
     private bool Pressed;
 
+    private int Inside; // colliders now in the trigger
+
     // Start is called before the first frame update
     void Start()
     {
@@ -22,8 +24,9 @@ public class FloorButton : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        // The Pressed flag stops a second collider entering from repeating the press. Any single
-        // exit releases the button, even if other colliders are still inside.
+        // The Pressed flag stops a second collider entering from repeating the press. The button
+        // is released when the last collider inside leaves.
+        Inside++;
         if (Pressed == false)
         {
             ButtonTop.SetActive(false);
@@ -34,7 +37,8 @@ public class FloorButton : MonoBehaviour
     }
     void OnTriggerExit2D(Collider2D other)
     {
-        if (Pressed == true)
+        Inside--;
+        if (Pressed == true && Inside == 0)
         {
             //Move the button back to normal
             ButtonTop.SetActive(true);

@@ -227,12 +227,17 @@ public class PlayTests {
 		button.ButtonTop = top;
 		button.ButtonTarget = bridge;
 		GameObject crate = Room.Make("Crate", 3, 0, typeof(Rigidbody2D), typeof(BoxCollider2D));
+		GameObject box = Room.Make("Box", -3, 0, typeof(Rigidbody2D), typeof(BoxCollider2D));
 		Host.Frame();
 		crate.transform.position = new Vector3(0, 0, 0);
+		box.transform.position = new Vector3(0, 0, 0);
 		Host.Frames(2);
 		Assert.True(bridge.activeSelf);
 		Assert.False(top.activeSelf);
 		crate.transform.position = new Vector3(3, 0, 0);
+		Host.Frame();
+		Assert.True(bridge.activeSelf);
+		box.transform.position = new Vector3(-3, 0, 0);
 		Host.Frame();
 		Assert.False(bridge.activeSelf);
 		Assert.True(top.activeSelf);
