@@ -65,10 +65,10 @@ public class MORPH : MonoBehaviour {
 		if (uni.objSrch("IDE") != null) {
 			
 			string currentText = uni.objSrch ("InputField").GetComponent<InputField> ().text;
-			// The sample goes before the last closing brace; text without any '}' makes Substring
-			// fail.
+			// The sample goes before the last closing brace, or at the end of text without any '}'.
 			if (currentText.Contains(sample) == false) {
-				string stringModified = currentText.Substring (0, currentText.LastIndexOf ('}'));
+				int lastBrace = currentText.LastIndexOf ('}');
+				string stringModified = currentText.Substring (0, lastBrace < 0 ? currentText.Length : lastBrace);
 				stringModified = stringModified + sample + "\n}";
 				uni.objSrch ("InputField").GetComponent<InputField> ().text = stringModified;
 			}

@@ -75,6 +75,9 @@ public class CompileTests {
 		window.SendMessage("useSample");
 		Assert.EndsWith(sample + "\n}", RoomTests.Editor().text);
 		Assert.Equal(2, RoomTests.Editor().text.Split(sample).Length);
+		RoomTests.Editor().text = "";
+		window.SendMessage("useSample");
+		Assert.Equal(sample + "\n}", RoomTests.Editor().text);
 		window.SendMessage("closeMenu");
 		Host.Frame();
 		Assert.Null(Host.Find("API_Window"));
