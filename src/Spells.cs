@@ -47,7 +47,7 @@ public static class Spells
     public static void RotateTo(float angle, GameObject T)
     {
         // This keeps the local x and y angles and sets only z.
-        T.transform.rotation = Quaternion.Euler(T.transform.localEulerAngles.x, T.transform.localEulerAngles.y, angle);
+        T.transform.localRotation = Quaternion.Euler(T.transform.localEulerAngles.x, T.transform.localEulerAngles.y, angle);
     }
 
     public static void RotateX(float angle, GameObject T)

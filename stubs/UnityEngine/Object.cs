@@ -178,6 +178,7 @@ namespace UnityEngine {
 		}
 
 		public Vector3 localEulerAngles => rotation.eulerAngles;
+		public Quaternion localRotation { get => rotation; set => rotation = value; }
 
 		/// <summary>Setting it keeps the world position.</summary>
 		public Transform parent {
