@@ -152,7 +152,6 @@ namespace CSharpCompiler {
 						break;
 					}
 					count += 1;
-					string file_ = file.Substring(streamingAssetsPath.Length);
 					if (!loaded.Contains(file))
 					{
 						loader.LoadAndWatchScriptsBundle(new string[] { file });
