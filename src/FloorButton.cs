@@ -17,7 +17,6 @@ public class FloorButton : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // RaisedPosition is stored here.
         RaisedPosition = ButtonTop.transform.position;
         Pressed = false;
     }

@@ -93,7 +93,7 @@ public class PlayerController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Presumably called from an animation event, because no code here calls it.
+	/// Called by an event on the attack animation.
 	/// </summary>
 	void playAttackSound() {
 		FindObjectOfType<AudioManager>().Play("Attack");

@@ -7,7 +7,6 @@ public class TextManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // A fixed starting value is set here.
         gameText.text = "1";
     }
 

@@ -32,7 +32,6 @@ public class vehicleControlScript : MonoBehaviour {
     // Start is called before the first frame update
     void Start()
     {
-        // uni.objSrch is also used to test for "wheel" in Update.
         player = uni.objSrch("Player");
         fuelMax = 0;
         inVehicle = false;
